@@ -15,8 +15,7 @@ namespace AzureHacks.Worker {
             // The publisher must be set before FromConfigurationSetting, which reads the
             // connection string from the role configuration through it.
             CloudStorageAccount.SetConfigurationSettingPublisher((configName, configSetter) => {
-                var conversionValue = RoleEnvironment.GetConfigurationSettingValue(configName);
-                configSetter(conversionValue);
+                configSetter(RoleEnvironment.GetConfigurationSettingValue(configName));
             });
 
             var dataStore = CloudStorageAccount.FromConfigurationSetting("DataConnectionString");
